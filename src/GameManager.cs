@@ -72,8 +72,9 @@ public class GameManager : MonoBehaviour
 	{
 		currentGameState = Constants.PLAYING;
 
-		// Statics survive scene loads, so the enemy counters and reload flag are reset for each
-		// level.
+		// Statics survive scene loads, so the enemy counters, level score and reload flag are reset
+		// for each level.
+		Data.SetLevelScore (-Data.GetLevelScore ());
 		LevelDetails.enemeyAlive = 0;
 		LevelDetails.totalEnemy = 0;
 		Instance = this;
@@ -121,7 +122,6 @@ public class GameManager : MonoBehaviour
 				SetScore (2000);
 			}
 			Data.SaveStars (true, 3);
-			Data.SaveHighScore (true);
 			LevelCompleteImage.SetActive (true);
 			LevelCompleteImageComplete.SetActive (true);
 			if (Data.GetLevelScore () > Data.GetHighScore ()){
@@ -135,6 +135,8 @@ public class GameManager : MonoBehaviour
 					}
 				}
 			}
+			// Saved after the comparison with the stored best.
+			Data.SaveHighScore (true);
 
 			// Freezes gameplay behind the result screen; OnDestroy sets it back to 1 so the next
 			// scene is not frozen.
