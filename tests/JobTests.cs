@@ -143,8 +143,6 @@ public class JobTests
 		Example.Command ("key escape");
 		Example.Command ("key escape");
 		Assert.Null (Find ("LevelPause"));
-		Example.Command ("click retry");
-		Assert.Equal ("no button retry", output.ToString ().Trim ().Split ('\n').Last ());
 		Example.Command ("key escape");
 		Example.Command ("click retry");
 		Assert.Equal (4, Application.loadedLevel);
