@@ -474,7 +474,7 @@ namespace UnityEngine
 	{
 		static IEnumerable<Collider> Colliders ()
 		{
-			return Engine.objects.Where (go => go.activeInHierarchy).SelectMany (go => go.components.OfType<Collider> ()).ToList ();
+			return Engine.objects.Where (go => go.activeInHierarchy).SelectMany (go => go.components.OfType<Collider> ());
 		}
 
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
