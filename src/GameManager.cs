@@ -84,6 +84,7 @@ public class GameManager : MonoBehaviour
 
 		LevelDetails.gunSelect (1);
 		ammoBar.Value = LevelDetails.gunBulletsReload;
+		bulletsRemaining = LevelDetails.gunBulletsReload;
 		healthBar.Value = 100;
 		zombieBar.Value = 100;
 		// Recorded before the banner loads, since HandleAdLoaded moves the bar relative to it.
@@ -210,11 +211,11 @@ public class GameManager : MonoBehaviour
 	public void SetAmmo (int ammo)
 	{
 		bulletsRemaining -= ammo;
-		// Reaching zero or below uses one magazine and refills the bar to a full clip.
+		// Reaching zero or below uses one magazine and refills the bar to a full clip, less any overshoot.
 		if (bulletsRemaining <= 0) {
 			magzine [0]--;
 			ammoBar.Value = LevelDetails.gunBulletsReload;
-			bulletsRemaining = LevelDetails.gunBulletsReload - bulletsRemaining;
+			bulletsRemaining = LevelDetails.gunBulletsReload + bulletsRemaining;
 		}
 		ammoBar.DecrementValue (ammo);
 	}

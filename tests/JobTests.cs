@@ -213,10 +213,13 @@ public class JobTests
 	}
 
 	[Fact]
-	public void ALoadedBannerMovesTheAmmoBarDown ()
+	public void ALoadedBannerMovesTheAmmoBarDownAndTheBarRefillsWhenTheClipIsEmptied ()
 	{
 		PlayLevelOne ();
 		Assert.Equal (100 - 90, Find ("ammoBar").transform.position.y);
 		Assert.Contains ("AdMob banner ca-app-pub-3940256099942544/6300978111 shown", output.ToString ());
+		for (int shot = 0; shot < 60; shot++)
+			GameManager.Instance.SetAmmo (1);
+		Assert.Equal (60 - 1, Bar ("ammoBar"));
 	}
 }
