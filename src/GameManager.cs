@@ -47,11 +47,11 @@ public class GameManager : MonoBehaviour
 	{
 		// Builds an Android ACTION_VIEW intent for a market URI and starts it from Unity's current
 		// activity, opening the store page for appName.
-		AndroidJavaClass intentClass = new AndroidJavaClass ("android.net.Uri");
-		AndroidJavaObject intentObject = intentClass.CallStatic<AndroidJavaObject> ("parse", "market://details?id=" + appName + "&utm_source=app&utm_medium=moregames&utm_campaign=" + Constants.APP_NAME);
-		AndroidJavaClass intentObject1 = new AndroidJavaClass ("android.content.Intent");
-		AndroidJavaObject intent = new AndroidJavaObject ("android.content.Intent", intentObject1.GetStatic<string> ("ACTION_VIEW"),
-			                           intentObject);
+		AndroidJavaClass uriClass = new AndroidJavaClass ("android.net.Uri");
+		AndroidJavaObject uri = uriClass.CallStatic<AndroidJavaObject> ("parse", "market://details?id=" + appName + "&utm_source=app&utm_medium=moregames&utm_campaign=" + Constants.APP_NAME);
+		AndroidJavaClass intentClass = new AndroidJavaClass ("android.content.Intent");
+		AndroidJavaObject intent = new AndroidJavaObject ("android.content.Intent", intentClass.GetStatic<string> ("ACTION_VIEW"),
+			                           uri);
 		AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject> ("currentActivity");
 		currentActivity.Call ("startActivity", intent);

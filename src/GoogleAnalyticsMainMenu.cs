@@ -21,13 +21,13 @@ public class GoogleAnalyticsMainMenu : MonoBehaviour
 	/// <param name="appName"></param> bundle ID of android app
 	public void rateThisApp (string appName)
 	{
-		AndroidJavaClass intentClass = new AndroidJavaClass ("android.net.Uri");
+		AndroidJavaClass uriClass = new AndroidJavaClass ("android.net.Uri");
 		// appName is concatenated as is, so it must be a bare package name; the campaign tag comes
 		// from Constants.APP_NAME.
-		AndroidJavaObject intentObject = intentClass.CallStatic<AndroidJavaObject> ("parse", "market://details?id=" + appName + "&utm_source=app&utm_medium=moregames&utm_campaign=" + Constants.APP_NAME);
-		AndroidJavaClass intentObject1 = new AndroidJavaClass ("android.content.Intent");
-		AndroidJavaObject intent = new AndroidJavaObject ("android.content.Intent", intentObject1.GetStatic<string> ("ACTION_VIEW"),
-			                           intentObject);
+		AndroidJavaObject uri = uriClass.CallStatic<AndroidJavaObject> ("parse", "market://details?id=" + appName + "&utm_source=app&utm_medium=moregames&utm_campaign=" + Constants.APP_NAME);
+		AndroidJavaClass intentClass = new AndroidJavaClass ("android.content.Intent");
+		AndroidJavaObject intent = new AndroidJavaObject ("android.content.Intent", intentClass.GetStatic<string> ("ACTION_VIEW"),
+			                           uri);
 		AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject> ("currentActivity");
 		currentActivity.Call ("startActivity", intent);
